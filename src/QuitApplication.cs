@@ -31,6 +31,7 @@ public class QuitApplication : MonoBehaviour
         if (startCount == 0)
         {
             startCount++;
+            StartCoroutine(waitingAnim());
         }
     }
     public void OnApplicationQuit()
