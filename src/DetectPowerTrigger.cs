@@ -841,8 +841,7 @@ public class DetectPowerTrigger : MonoBehaviour
 			{
 					
 				ropes[4].Play("light");	
-				// ropegroup[3] is destroyed here, not ropegroup[4].
-				Destroy (ropegroup[3]);
+				Destroy (ropegroup[4]);
 
 				StoreAndRetrieve.w_rope++;
 
@@ -873,8 +872,7 @@ public class DetectPowerTrigger : MonoBehaviour
 			{
 					
 				ropes[5].Play("light1");
-				// ropegroup[3] is destroyed here as well.
-				Destroy(ropegroup[3]);
+				Destroy(ropegroup[5]);
 
 				StoreAndRetrieve.w_rope++;
 

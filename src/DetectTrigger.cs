@@ -953,13 +953,13 @@ public class DetectTrigger : MonoBehaviour
                     parrot[1].SetActive(false);
                     parrot[2].SetActive(true);
                     sec_parrot[0].SetActive(true);
+                    }
                     if(level==5 || level ==6){
                     parrot[1].SetActive(false);
                     parrot[2].SetActive(true);
                     sec_parrot[0].SetActive(false);
                     sec_parrot[1].SetActive(true);
                 }
-                    }
                     
                 }
             }
@@ -1085,9 +1085,6 @@ public class DetectTrigger : MonoBehaviour
                 {
                     ScoreUpdate.Instance.FinishGame();
                 }
-                // This call runs for every level whenever rope 5 is cleared, in addition to the
-                // level 4 call above.
-                ScoreUpdate.Instance.FinishGame();
             }
         }
 
