@@ -1080,11 +1080,8 @@ public class DetectTrigger : MonoBehaviour
                     i++;
                     gameover = true;
                     Destroy(ropegroup[5]);
-                // Level 4 ends on rope 5.
-                if(level==4)
-                {
-                    ScoreUpdate.Instance.FinishGame();
-                }
+                // Rope 5 is the last rope: clearing it ends the level, level 4 included, once.
+                ScoreUpdate.Instance.FinishGame();
             }
         }
 
