@@ -114,7 +114,7 @@ public class MoveScript10 : MonoBehaviour
                     if (path1[wayId] == null)
                     {
                         transform.position = Vector3.MoveTowards(transform.position, path1[j].position, Time.deltaTime * speed);
-                        transform.rotation = Quaternion.Euler(0f, 0f, path1[wayId].transform.eulerAngles.z);
+                        transform.rotation = Quaternion.Euler(0f, 0f, path1[j].transform.eulerAngles.z);
                         wayId += 1;
                     }
                     else

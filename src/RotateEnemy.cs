@@ -109,7 +109,7 @@ public class RotateEnemy : MonoBehaviour {
                     if (itemf&&StoreAndRetrieve.stopani)
                     {
                         eyeLid.Play("eyelid", -1, 0f);
-                        eyeBall.Play("eyelid1", -1, 0f);
+                        eyeBall.Play("eyeball1", -1, 0f);
                         eye[0].Play("eyelid1 0", -1, 0f);
                         RotateEnemy1.Instance.go_rope = true;
                         wayId = 0;

@@ -89,13 +89,11 @@ public class RotateEnemy3 : MonoBehaviour
 				if (distance <= reachDis) {
                     if (s.Equals("Level24"))
                     {
-                        // "Fly (2)" arriving at 11 ends at 34, not 33, because the else below
-                        // still adds one.
                         if (transform.name.Equals("Fly (2)") && wayId == 11)
                         {
                             wayId = 33;
                         }
-                        if (transform.name.Equals("Fly (3)") && wayId == 34)
+                        else if (transform.name.Equals("Fly (3)") && wayId == 34)
                         {
                             wayId = 11;
                         }
