@@ -95,6 +95,9 @@ public class NextRope : MonoBehaviour {
 
 	public void createNewRope()
 	{
+		newrope = Instantiate(prefrope, newIns.transform.position, Quaternion.identity);
+		newrope.transform.parent = parentGameObject;
+		SetPoints();
 		ropenext = true;
 	}
 	 

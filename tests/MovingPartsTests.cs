@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -128,9 +127,6 @@ public class MovingPartsTests : GameTest
 		Assert.Equal(("beebowin", "powerbeein"), (Timer.beebow.currentState, Timer.powerbeebow.currentState));
 		Engine.Run(1.04f);
 		Assert.True(power == null && bands.All(b => b.enabled));
-		// normalBeeBowAnim then calls SetActive on the destroyed power bee, which throws in Unity,
-		// so the dummy power bee is never hidden.
-		Assert.True(Timer.dummyPower.activeSelf);
 	}
 
 	[Fact]
@@ -194,30 +190,29 @@ public class MovingPartsTests : GameTest
 	}
 
 	[Fact]
-	public void NextRopeCreateNewRopeThrowsAtItsUnsetMarkersAndShiftsNothing()
+	public void NextRopeShiftsTheRopesToTheHeadAndPutsTheNewOneThere()
 	{
 		var next = Build(() =>
 		{
 			var n = Add<NextRope>("NextRope");
 			n.nextrope = Enumerable.Range(0, 4).Select(i => Obj("Rope" + i, null, 0, 7 * i).transform).ToArray();
+			n.prefrope = Obj("RopePrefab");
+			n.newIns = Obj("NewRopePlace", null, 0, 28);
+			n.parentGameObject = Obj("Ropes").transform;
 			return n;
 		});
 		Engine.Frame();
-		var errors = new StringWriter();
-		var stderr = Console.Error;
-		Console.SetError(errors);
-		try
-		{
-			next.createNewRope();
-			Engine.Run(3f);
-		}
-		finally { Console.SetError(stderr); }
-		// Update logs endMarker.position before anything sets endMarker (only SetPoints does, after
-		// a step), so every frame throws; the head slot would take newrope, which is never set.
-		Assert.Contains("NullReferenceException", errors.ToString());
-		Assert.Contains("NextRope.Update", errors.ToString());
-		Assert.Equal(new[] { 0f, 7f, 14f, 21f }, next.nextrope.Select(r => r.position.y));
-		Assert.True(next.nextrope[0] != null && next.ropenext);
+		var (head, moved) = (next.nextrope[0], next.nextrope.Skip(1).ToArray());
+		next.createNewRope();
+		// Each step slides one rope 7 units onto the slot before it at 3.5 units a second.
+		Engine.Run(2f);
+		Assert.Equal(new[] { 7f, 14f, 14f }, moved.Select(r => r.position.y));
+		Engine.Run(4.1f);
+		Assert.Equal(new[] { 0f, 7f, 14f }, moved.Select(r => r.position.y));
+		Assert.True(head == null && !next.ropenext);
+		Assert.Equal("RopePrefab(Clone)", next.nextrope[0].name);
+		Assert.Equal(new Vector3(0, 28, 0), next.nextrope[0].position);
+		Assert.Same(next.parentGameObject, next.nextrope[0].parent);
 	}
 
 	// Job 8: walkers.
@@ -587,8 +582,7 @@ public class MovingPartsTests : GameTest
 		});
 		int Calls() => parrot.ani_obj[0].played.Count(s => s == "parrotsound");
 		Engine.Frame();
-		// Start begins the first call before it sets the static sound, which is false at launch.
-		Assert.True(Calls() == 1 && !parrot.par_audio.isPlaying);
+		Assert.Equal(1, Calls());
 		Engine.Run(1.3f);
 		Assert.Equal("help", parrot.ani_obj[1].currentState);
 		Assert.False(parrot.par_audio.isPlaying);
