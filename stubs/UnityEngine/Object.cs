@@ -124,7 +124,7 @@ namespace UnityEngine
         {
             if (!activeInHierarchy) return default;
             T found = GetComponent<T>();
-            if (found != null && !(found is Object o && o == null)) return found;
+            if (found != null) return found;
             foreach (Transform child in transform)
             {
                 found = child.gameObject.GetComponentInChildren<T>();
