@@ -296,7 +296,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None = 0, Escape = 27, Space = 32 }
+    public enum KeyCode { None = 0, Escape = 27 }
 
     /// <summary>The host sets the pointer, the buttons and the keys; the scripts read them.</summary>
     public static class Input

@@ -149,8 +149,6 @@ namespace UnityEngine
             foreach (var b in components.OfType<MonoBehaviour>().ToList())
                 if (!b.destroyed) Engine.Call(b, methodName, value);
         }
-
-        public bool CompareTag(string tag) => this.tag == tag;
     }
 
     public class Component : Object
@@ -164,7 +162,6 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
         public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
-        public bool CompareTag(string tag) => gameObject.CompareTag(tag);
     }
 
     public class Behaviour : Component
@@ -196,8 +193,6 @@ namespace UnityEngine
             co.Step();
             return co;
         }
-
-        public void StopAllCoroutines() => Engine.coroutines.RemoveAll(c => c.owner == this);
 
         /// <summary>Calls the named method after delay seconds of scaled time.</summary>
         public void Invoke(string methodName, float time) =>

@@ -104,7 +104,6 @@ namespace UnityEngine
         public Collision2D(GameObject gameObject) { this.gameObject = gameObject; }
 
         public GameObject gameObject { get; }
-        public Collider2D collider => gameObject.GetComponent<Collider2D>();
     }
 
     public struct RaycastHit2D
