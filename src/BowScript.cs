@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The bow. It opens for a shot by clearing StoreAndRetrieve.one_comp: once play has started, and
-/// each time sendb asks for the next bee of b, which it sets active and puts on the bow.
+/// The bow. It opens for a shot by clearing StoreAndRetrieve.one_comp: once play has started, each
+/// time sendb asks for the next ordinary bee of b, and when the extra-life bee b[5] is turned on.
 /// </summary>
 public class BowScript : MonoBehaviour
 {
@@ -44,12 +44,32 @@ public class BowScript : MonoBehaviour
 		{
 			sendb = false;
 			next++;
+			// b[5] is kept for the extra life.
+			if (next == 5)
+				next++;
 			if (next < b.Length)
 			{
 				b[next].SetActive(true);
-				bee = b[next];
+				PutOnBow(b[next]);
 			}
 			StoreAndRetrieve.one_comp = false;
 		}
+		// ScoreUpdate.SuccesAddLife turns the extra-life bee on; it takes the place of the bee on the bow.
+		if (b.Length > 5 && b[5] && b[5].activeSelf && bee != b[5])
+		{
+			if (bee)
+				bee.SetActive(false);
+			PutOnBow(b[5]);
+			StoreAndRetrieve.one_comp = false;
+		}
+	}
+
+	/// <summary>Makes newBee the bee on the bow and shows its bands, which LetterShoot hid when the last bee flew.</summary>
+	void PutOnBow(GameObject newBee)
+	{
+		bee = newBee;
+		LetterShoot shoot = newBee.GetComponent<LetterShoot>();
+		shoot.leftline.enabled = true;
+		shoot.rightline.enabled = true;
 	}
 }

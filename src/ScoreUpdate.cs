@@ -342,6 +342,7 @@ public class ScoreUpdate : MonoBehaviour {
 		BowScript.Instance.a = 1;
 		StoreAndRetrieve.stopani = true;
 		video_ad.fillAmount = 0;
+		life = false;
 		li = 1;
 	}
 

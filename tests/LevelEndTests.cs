@@ -94,6 +94,25 @@ public class LevelEndTests : GameTest
 	}
 
 	[Fact]
+	public void TheExtraLifeBeeIsPutOnTheOpenBowAndFliesWhileNoEndPanelOpens()
+	{
+		StoreAndRetrieve.TotalLevel = 14;
+		Load("Level1");
+		Bite();
+		GameObject waiting = BowScript.Instance.bee;
+		Panel.AddOneLife();
+		Engine.Frame();
+		Assert.Same(BowScript.Instance.b[5], BowScript.Instance.bee);
+		Assert.False(waiting.activeSelf || StoreAndRetrieve.one_comp);
+
+		GameObject bee = ShootingTests.Drag(new Vector3(0, -18, 0));
+		bee.SendMessage("OnMouseUp");
+		Engine.Run(7);
+		Assert.True(bee.transform.position.y > 0);
+		Assert.False(Panel.leafPan.activeSelf || Panel.addLife.activeSelf);
+	}
+
+	[Fact]
 	public void TheEndPanelsButtonsGoHomeRetryAndGoOnOnlyWhenWon()
 	{
 		Engine.RegisterScene("Level2", () => { });

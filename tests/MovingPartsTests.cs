@@ -382,7 +382,7 @@ public class MovingPartsTests : GameTest
 		Engine.RegisterScene("Level24", () =>
 		{
 			Obj("Store").AddComponent<StoreAndRetrieve>();
-			Obj("Bow").AddComponent<BowScript>();
+			Obj("Bow").AddComponent<BowScript>().b = new GameObject[0];
 			var path = new Transform[35];
 			(path[11], path[33], path[34]) = (Obj("Way11").transform, Obj("Way33", null, 0, 20).transform, Obj("Way34", null, 20, 20).transform);
 			Walker<RotateEnemy3>(path, 11, "Fly (2)");
@@ -403,7 +403,7 @@ public class MovingPartsTests : GameTest
 		var (pen, bees, perch) = Build(() =>
 		{
 			Obj("Store").AddComponent<StoreAndRetrieve>();
-			Obj("Bow").AddComponent<BowScript>();
+			Obj("Bow").AddComponent<BowScript>().b = new GameObject[0];
 			var score = Add<ScoreUpdate>("Score");
 			Set(score, "bee_current_score", Add<Text>("ScoreText"));
 			score.bgsnd = Add<AudioSource>("Music");

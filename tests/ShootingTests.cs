@@ -11,7 +11,7 @@ public class ShootingTests : GameTest
 		Assert.True((expected - actual).magnitude < tolerance, $"expected {expected}, got {actual}");
 
 	/// <summary>Presses the bee on the bow, moves the pointer there and holds it a few frames.</summary>
-	static GameObject Drag(Vector3 pointer)
+	internal static GameObject Drag(Vector3 pointer)
 	{
 		GameObject bee = BowScript.Instance.bee;
 		Input.mousePosition = bee.transform.position;
@@ -60,6 +60,7 @@ public class ShootingTests : GameTest
 		Assert.Same(BowScript.Instance.b[1], BowScript.Instance.bee);
 		Assert.True(BowScript.Instance.bee.activeSelf);
 		Assert.False(StoreAndRetrieve.one_comp);
+		Assert.True(shoot.leftline.enabled && shoot.rightline.enabled);
 	}
 
 	[Fact]
