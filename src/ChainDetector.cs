@@ -25,7 +25,8 @@ public class ChainDetector : MonoBehaviour {
 		}
 
 		void Start () {
-
+				ri = id;
+				le = id;
 		}
 		
 		// Update is called once per frame

@@ -150,6 +150,8 @@ public class DetectTrigger2 : MonoBehaviour
 			string ota = other.name;
 
 			cageCount--;
+			// An opened cage counts once: its trigger is off until the cage is destroyed.
+			other.enabled = false;
 
 			del = other.gameObject.transform.parent.gameObject;
 

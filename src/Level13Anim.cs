@@ -184,10 +184,10 @@ public class Level13Anim : MonoBehaviour
     {
         for (i = 0; i < ani_obj.Length; i++)
         {
-            ani_obj[0].Play("staranim",-1,0f);
+            ani_obj[i].Play("staranim",-1,0f);
             try
             {
-                inf = ani_obj[0].GetCurrentAnimatorClipInfo(0);
+                inf = ani_obj[i].GetCurrentAnimatorClipInfo(0);
                 len = inf[0].clip.length;
             }
             catch (System.Exception) { }
@@ -202,7 +202,7 @@ public class Level13Anim : MonoBehaviour
             try
             {
                 inf = ani_obj[i].GetCurrentAnimatorClipInfo(0);
-                len = inf[i].clip.length;
+                len = inf[0].clip.length;
             }
             catch (System.Exception) { }
         }
@@ -216,7 +216,7 @@ public class Level13Anim : MonoBehaviour
             try
             {
                 inf = ani_obj[i].GetCurrentAnimatorClipInfo(0);
-                len = inf[i].clip.length;
+                len = inf[0].clip.length;
             }
             catch (System.Exception) { }
         }
@@ -230,7 +230,7 @@ public class Level13Anim : MonoBehaviour
             try
             {
                 inf = ani_obj[i].GetCurrentAnimatorClipInfo(0);
-                len = inf[i].clip.length;
+                len = inf[0].clip.length;
             }
             catch (System.Exception) { }
         }
@@ -244,7 +244,7 @@ public class Level13Anim : MonoBehaviour
             try
             {
                 inf = ani_obj[i].GetCurrentAnimatorClipInfo(0);
-                len = inf[i].clip.length;
+                len = inf[0].clip.length;
             }
             catch (System.Exception) { }
         }
@@ -258,7 +258,7 @@ public class Level13Anim : MonoBehaviour
             try
             {
                 inf = ani_obj[i].GetCurrentAnimatorClipInfo(0);
-                len = inf[i].clip.length;
+                len = inf[0].clip.length;
             }
             catch (System.Exception) { }
         }
@@ -272,7 +272,7 @@ public class Level13Anim : MonoBehaviour
             try
             {
                 inf = ani_obj[i].GetCurrentAnimatorClipInfo(0);
-                len = inf[i].clip.length;
+                len = inf[0].clip.length;
             }
             catch (System.Exception) { }
         }
@@ -288,7 +288,7 @@ public class Level13Anim : MonoBehaviour
             try
             {
                 inf = ani_obj[i].GetCurrentAnimatorClipInfo(0);
-                len = inf[i].clip.length;
+                len = inf[0].clip.length;
             }
             catch (System.Exception) { }
         }

@@ -169,10 +169,10 @@ public class Level13Anim1 : MonoBehaviour
     {
         for (i = 0; i < ani_obj.Length; i++)
         {
-            ani_obj[0].Play("staranim", -1, 0f);
+            ani_obj[i].Play("staranim", -1, 0f);
             try
             {
-                inf = ani_obj[0].GetCurrentAnimatorClipInfo(0);
+                inf = ani_obj[i].GetCurrentAnimatorClipInfo(0);
                 len = inf[0].clip.length;
             }
             catch (System.Exception) { }
@@ -187,7 +187,7 @@ public class Level13Anim1 : MonoBehaviour
             try
             {
                 inf = ani_obj[i].GetCurrentAnimatorClipInfo(0);
-                len = inf[i].clip.length;
+                len = inf[0].clip.length;
             }
             catch (System.Exception) { }
         }
@@ -201,7 +201,7 @@ public class Level13Anim1 : MonoBehaviour
             try
             {
                 inf = ani_obj[i].GetCurrentAnimatorClipInfo(0);
-                len = inf[i].clip.length;
+                len = inf[0].clip.length;
             }
             catch (System.Exception) { }
         }
@@ -215,7 +215,7 @@ public class Level13Anim1 : MonoBehaviour
             try
             {
                 inf = ani_obj[i].GetCurrentAnimatorClipInfo(0);
-                len = inf[i].clip.length;
+                len = inf[0].clip.length;
             }
             catch (System.Exception) { }
         }
@@ -229,7 +229,7 @@ public class Level13Anim1 : MonoBehaviour
             try
             {
                 inf = ani_obj[i].GetCurrentAnimatorClipInfo(0);
-                len = inf[i].clip.length;
+                len = inf[0].clip.length;
             }
             catch (System.Exception) { }
         }
@@ -244,7 +244,7 @@ public class Level13Anim1 : MonoBehaviour
             {
                 // If the clip info is empty or the call throws, len keeps its last value.
                 inf = ani_obj[i].GetCurrentAnimatorClipInfo(0);
-                len = inf[i].clip.length;
+                len = inf[0].clip.length;
             }
             catch (System.Exception) { }
         }
@@ -258,7 +258,7 @@ public class Level13Anim1 : MonoBehaviour
             try
             {
                 inf = ani_obj[i].GetCurrentAnimatorClipInfo(0);
-                len = inf[i].clip.length;
+                len = inf[0].clip.length;
             }
             catch (System.Exception) { }
         }

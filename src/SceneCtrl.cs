@@ -39,9 +39,7 @@ public class SceneCtrl : MonoBehaviour
 
 	private void Update()
 	{
-        // GetKey is true on every frame the key is held, so this block runs repeatedly while
-        // Escape stays down.
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
 			AngryBeesAds.Instance.InterstitialAds();
 			pause.SetActive(true);
@@ -123,9 +121,7 @@ public class SceneCtrl : MonoBehaviour
         foreach (KeyValuePair<string, int> entry in StoreAndRetrieve.StarCount)
         {
 			Debug.Log("SC:"+string.Format("Key = {0}, Value = {1}", entry.Key, entry.Value));
-			// Every entry writes the same index, so the last entry enumerated ends up in
-			// star[TotalLevel].
-			StoreAndRetrieve.star[StoreAndRetrieve.TotalLevel] = entry.Value;
+			StoreAndRetrieve.star[StoreAndRetrieve.TotalLevel] = a;
 		}
         // Counts other than 1 to 3 start no animation.
         switch (a)

@@ -254,6 +254,8 @@ public class FruitTests : GameTest
 		});
 		var bird = right.transform.GetChild(4).GetComponent<Animator>();
 		Send(d, new[] { right });
+		// The bee leaves and enters the opened cage again: the physics sends it only while its trigger is on.
+		if (right.enabled) Send(d, new[] { right });
 		Assert.Same(bird.gameObject, d.parrot[1]);
 		Assert.Equal("smoke", d.smoke[1].played.Single());
 		Assert.Equal(new Vector2(-3.5f, 5.5f), d.cage_top[1].GetComponent<Rigidbody2D>().velocity);

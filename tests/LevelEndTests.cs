@@ -25,6 +25,8 @@ public class LevelEndTests : GameTest
 	{
 		Load("Level1");
 		BowScript.Instance.a = a;
+		StoreAndRetrieve.StarCount.Add("Level1", 1);
+		StoreAndRetrieve.StarCount.Add("Level2", 1);
 		Win();
 		Bite();
 		Engine.Run(2);

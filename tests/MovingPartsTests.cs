@@ -511,7 +511,9 @@ public class MovingPartsTests : GameTest
 		{
 			var t = Add<Test>("Chain");
 			t.chainset = Enumerable.Range(0, 6).Select(i => Obj("Link" + i)).ToList();
-			return (t, Add<ChainDetector>("ChainDetector"));
+			var d = Add<ChainDetector>("ChainDetector");
+			d.id = 1;
+			return (t, d);
 		});
 		Engine.Frame();
 		var links = chain.chainset;
@@ -531,12 +533,13 @@ public class MovingPartsTests : GameTest
 		Assert.False(links[4].activeSelf);
 		Assert.Equal(230f, links[3].transform.eulerAngles.z, 2);
 		Assert.Equal(340f, links[5].transform.eulerAngles.z, 2);
-		// ChainDetector hides its link on every frame while right is set (ri is never set: link 0).
+		// ChainDetector hides the link of its id on every frame while right is set.
 		detector.right = true;
 		Engine.Frame();
-		links[0].SetActive(true);
+		links[1].SetActive(true);
 		Engine.Frame();
-		Assert.False(links[0].activeSelf);
+		Assert.False(links[1].activeSelf);
+		Assert.True(links[0].activeSelf);
 	}
 
 	[Fact]
@@ -596,6 +599,26 @@ public class MovingPartsTests : GameTest
 		Assert.Equal(2, Calls());
 		Engine.Run(0.6f);
 		Assert.Equal(3, Calls());
+	}
+
+	[Fact]
+	public void Level16RestartsTheStarClipOnEveryAnimatorOfBothLoops()
+	{
+		Animator Star(string name)
+		{
+			var a = Add<Animator>(name);
+			a.runtimeAnimatorController = new RuntimeAnimatorController { animationClips = new[] { new AnimationClip { name = "staranim", length = 1 } } };
+			return a;
+		}
+		Engine.RegisterScene("Level16", () =>
+		{
+			Obj("Store").AddComponent<StoreAndRetrieve>();
+			Add<Level13Anim>("Stars").ani_obj = new[] { Star("Star0"), Star("Star1") };
+			Add<Level13Anim1>("Stars1").ani_obj = new[] { Star("Star2"), Star("Star3") };
+		});
+		Load("Level16");
+		Engine.Run(1.1f);
+		Assert.All(UnityEngine.Object.FindObjectsOfType<Animator>(), a => Assert.Equal(2, a.played.Count(s => s == "staranim")));
 	}
 
 	[Fact]

@@ -76,6 +76,7 @@ namespace UnityEngine
             foreach (var b in Behaviours()) if (b.started && b.isActiveAndEnabled) Call(b, "OnGUI");
             foreach (var co in coroutines.ToList()) if (co.waiting is WaitForEndOfFrame) co.ResumeIfDue();
             FlushDestroys();
+            Input.pressed.Clear();
             if (pendingScene >= 0) LoadPending();
         }
 
@@ -303,15 +304,18 @@ namespace UnityEngine
     {
         static readonly HashSet<int> buttons = new HashSet<int>();
         static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
+        /// <summary>Keys that went down since the last frame ended.</summary>
+        internal static readonly HashSet<KeyCode> pressed = new HashSet<KeyCode>();
 
         public static Vector3 mousePosition { get; set; }
         public static bool GetMouseButton(int button) => buttons.Contains(button);
         public static bool GetKey(KeyCode key) => keys.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => pressed.Contains(key);
 
         public static void SetMouseButton(int button, bool down) { if (down) buttons.Add(button); else buttons.Remove(button); }
-        public static void SetKey(KeyCode key, bool down) { if (down) keys.Add(key); else keys.Remove(key); }
+        public static void SetKey(KeyCode key, bool down) { if (!down) keys.Remove(key); else if (keys.Add(key)) pressed.Add(key); }
 
-        internal static void Reset() { buttons.Clear(); keys.Clear(); mousePosition = Vector3.zero; }
+        internal static void Reset() { buttons.Clear(); keys.Clear(); pressed.Clear(); mousePosition = Vector3.zero; }
     }
 
     /// <summary>One main camera whose screen units are world units.</summary>
