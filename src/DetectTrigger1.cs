@@ -401,6 +401,8 @@ public class DetectTrigger1 : MonoBehaviour
             // cageCount comes from the inspector. The bird is destroyed and FinishGame is called
             // from Update only when the count reaches exactly 0 after the last cage.
             cageCount--;
+            // An opened cage counts once: its trigger is off until the cage is destroyed.
+            other.enabled = false;
         
             // The cage's parent is kept so Update can destroy it once the parrot has flown out.
             del = other.gameObject.transform.parent.gameObject;

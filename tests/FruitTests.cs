@@ -229,6 +229,7 @@ public class FruitTests : GameTest
 		Assert.Equal("10", Get<Text>(ScoreUpdate.Instance, "ins_current_score").text);
 
 		Send(d, new[] { cage });
+		if (cage.enabled) Send(d, new[] { cage });
 		Assert.Equal("smoke", cage.transform.GetChild(3).GetComponent<Animator>().played.Single());
 		Assert.True(SceneCtrl.Instance.gameover && Pendulum.Instance.cagerot);
 		Engine.Run(2);
