@@ -108,7 +108,7 @@ public class MoveScript : MonoBehaviour
             if (go_rope && !hite && BowScript.Instance.st_game && StoreAndRetrieve.stopani)
             {
                 // Null slots are gaps. j holds the first filled slot at or after wayId, found
-                // once, since itemf is never set back to true.
+                // once per gap, since itemf is set back to true on a filled slot.
                 if (path1[wayId] == null)
                 {
                     for (int i = wayId; i < path1.Length; i++)
@@ -117,7 +117,7 @@ public class MoveScript : MonoBehaviour
                         {
                             itemf = false;
                             j = i;
-                            distance = Vector3.Distance(path1[wayId + 1].position, transform.position);
+                            distance = Vector3.Distance(path1[j].position, transform.position);
                             comp = true;
                         }
                     }
@@ -137,6 +137,7 @@ public class MoveScript : MonoBehaviour
                     else
                     {
                         transform.position = Vector3.MoveTowards(transform.position, path1[wayId].position, Time.deltaTime * speed);
+                        itemf = true;
 
                         // Starts a new PlayPinkEye on every frame spent heading to waypoint 0.
                         if (wayId == 0 && s.Equals("Level12"))
@@ -147,11 +148,10 @@ public class MoveScript : MonoBehaviour
                         if (s.Equals("Level4") || s.Equals("Level1")) {
                             if (wayId >= 4 && wayId <= 15)
                             {
-                                // Time 0 restarts the eyelid clip on every frame while heading to
-                                // waypoint 4 or 15.
+                                // The eyelid clip plays while heading to waypoint 4 or 15.
                                 if (wayId == 4 || wayId == 15)
                                 {
-                                    eyeLid.Play("eyelid", -1, 0f);
+                                    eyeLid.Play("eyelid");
                                 }
                                 eyeBall.Play("eyeballdown");
                                 eyeLid.StopPlayback();
@@ -171,8 +171,8 @@ public class MoveScript : MonoBehaviour
                                     // centre clip depends on the object name.
                                     if (wayId == 15)
                                     {
-                                        eye[i].Play("eyeclose", -1, 0f);
-                                        eyert[i].Play("eyecloseright", -1, 0f);
+                                        eye[i].Play("eyeclose");
+                                        eyert[i].Play("eyecloseright");
                                     }
                                     else
                                     {
@@ -291,8 +291,8 @@ public class MoveScript : MonoBehaviour
 
                 if (wayId == 0)
                 {
-                    eye[i].Play("eyeclose", -1, 0f);
-                    eyert[i].Play("eyecloseright", -1, 0f);
+                    eye[i].Play("eyeclose");
+                    eyert[i].Play("eyecloseright");
                 }
                 else
                 if (wayId >= 5 && wayId <= 14)

@@ -91,8 +91,8 @@ public class MoveScript10 : MonoBehaviour
         {
             if (go_rope && !hite && BowScript.Instance.st_game && StoreAndRetrieve.stopani)
             {
-                // Null slots are gaps. j is the first filled slot after one, found once, as itemf
-                // is never reset.
+                // Null slots are gaps. j is the first filled slot after one, found once per gap, as
+                // itemf is set back on a filled slot.
                 if (path1[wayId] == null)
                 {
                     for (int i = wayId; i < path1.Length; i++)
@@ -101,7 +101,7 @@ public class MoveScript10 : MonoBehaviour
                         {
                             itemf = false;
                             j = i;
-                            distance = Vector3.Distance(path1[wayId + 1].position, transform.position);
+                            distance = Vector3.Distance(path1[j].position, transform.position);
                             comp = true;
                         }
                     }
@@ -120,11 +120,12 @@ public class MoveScript10 : MonoBehaviour
                     else
                     {
                         transform.position = Vector3.MoveTowards(transform.position, path1[wayId].position, Time.deltaTime * speed);
+                        itemf = true;
                         
-                        // Restarts the eye-close clips on every frame spent heading to waypoint 3.
+                        // Plays the eye-close clips while heading to waypoint 3.
                         if (wayId == 3) {
-                            eye.Play("eyeclose", -1, 0f);
-                            eyert.Play("eyecloseright", -1, 0f);
+                            eye.Play("eyeclose");
+                            eyert.Play("eyecloseright");
                         }
                     }
 

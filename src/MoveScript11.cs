@@ -112,8 +112,8 @@ public class MoveScript11 : MonoBehaviour
             {
                 // Spins 2.25 degrees each frame while walking.
                 rot.transform.Rotate(0, 0, -2.25f);
-                // Null slots are gaps. j holds the first filled slot after one, found once since
-                // itemf is never reset.
+                // Null slots are gaps. j holds the first filled slot after one, found once per gap
+                // since itemf is set back on a filled slot.
                 if (path1[wayId] == null)
                 {
                     for (int i = wayId; i < path1.Length; i++)
@@ -122,7 +122,7 @@ public class MoveScript11 : MonoBehaviour
                         {
                             itemf = false;
                             j = i;
-                            distance = Vector3.Distance(path1[wayId + 1].position, transform.position);
+                            distance = Vector3.Distance(path1[j].position, transform.position);
                             comp = true;
                         }
                     }
@@ -140,14 +140,15 @@ public class MoveScript11 : MonoBehaviour
                     else
                     {
                         transform.position = Vector3.MoveTowards(transform.position, path1[wayId].position, Time.deltaTime * speed);
-                        // Time 0 restarts each clip on every frame spent on these segments.
+                        itemf = true;
+                        // Each clip plays while on these segments.
                         if (wayId == 3 || wayId == 10 || wayId == 18 || wayId == 22) {
-                            eye.Play("eyeclose", -1, 0f);
+                            eye.Play("eyeclose");
                         }
 
                         if (wayId == 5 || wayId == 13)
                         {
-                            mouth.Play("mouth", -1, 0f);
+                            mouth.Play("mouth");
                         }
 
                     }

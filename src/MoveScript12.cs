@@ -89,7 +89,7 @@ public class MoveScript12 : MonoBehaviour
         {
             if (go_rope && !hite && BowScript.Instance.st_game)
             {
-                // Null slots are gaps. j is found once, as itemf is never reset.
+                // Null slots are gaps. j is found once per gap, as itemf is set back on a filled slot.
                 if (path1[wayId] == null)
                 {
                     for (int i = wayId; i < path1.Length; i++)
@@ -98,7 +98,7 @@ public class MoveScript12 : MonoBehaviour
                         {
                             itemf = false;
                             j = i;
-                            distance = Vector3.Distance(path1[wayId + 1].position, transform.position);
+                            distance = Vector3.Distance(path1[j].position, transform.position);
                             comp = true;
                         }
                     }
@@ -116,6 +116,7 @@ public class MoveScript12 : MonoBehaviour
                     else
                     {
                         transform.position = Vector3.MoveTowards(transform.position, path1[wayId].position, Time.deltaTime * speed);
+                        itemf = true;
                         for(int i = 0; i < eye.Length; i++)
                         {
                             // Waypoints 0 to 2 use the first eyeball pair; later segments replay

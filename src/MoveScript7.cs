@@ -77,8 +77,8 @@ public class MoveScript7 : MonoBehaviour
             if (go_rope && hite == false && BowScript.Instance.st_game && StoreAndRetrieve.stopani)
             {
                 // When the current waypoint slot is empty, the first filled slot at or after wayId
-                // becomes the target j. Because itemf is cleared, this search runs only once per
-                // lifetime.
+                // becomes the target j. itemf is cleared until the enemy is on a filled slot again,
+                // so this search runs once per gap.
                 if (path1[wayId] == null)
                 {
                     for (int y = wayId; y < path1.Length; y++)
@@ -87,9 +87,7 @@ public class MoveScript7 : MonoBehaviour
                         {
                             itemf = false;
                             j = y;
-                            // This measures against wayId + 1, not j, so it throws past the array
-                            // end or on a null slot. The catch below then stops movement.
-                            distance = Vector3.Distance(path1[wayId + 1].position, transform.position);
+                            distance = Vector3.Distance(path1[j].position, transform.position);
                             comp = true;
                         }
                     }
@@ -112,13 +110,12 @@ public class MoveScript7 : MonoBehaviour
                     else
                     {
                         transform.position = Vector3.MoveTowards(transform.position, path1[wayId].position, Time.deltaTime * speed);
-                        // Eye and mouth are restarted from frame 0 on every frame while wayId is
-                        // 4, so the animation stays pinned at its start until the waypoint
-                        // changes.
+                        itemf = true;
+                        // Eye and mouth play their clips while wayId is 4.
                         if(wayId == 4)
                         {
-                            eye.Play("eye4",-1,0f);
-                            mouth.Play("mouth4", -1, 0f);
+                            eye.Play("eye4");
+                            mouth.Play("mouth4");
                         }
                         
                     }

@@ -80,9 +80,7 @@ public class MoveScript8 : MonoBehaviour
                         {
                             itemf = false;
                             j = y;
-                            // This measures against wayId + 1, not j, so a null or missing next
-                            // slot throws and is only logged.
-                            distance = Vector3.Distance(path1[wayId + 1].position, transform.position);
+                            distance = Vector3.Distance(path1[j].position, transform.position);
                             comp = true;
                         }
                     }
@@ -106,21 +104,21 @@ public class MoveScript8 : MonoBehaviour
                     else
                     {
                         transform.position = Vector3.MoveTowards(transform.position, path1[wayId].position, Time.deltaTime * speed);
-                        // From waypoint 21 on, every eye and the body restart at frame 0 each
-                        // frame, holding their first frame.
+                        itemf = true;
+                        // From waypoint 21 on, every eye and the body play their clips.
                         if (wayId >= 21)
                         {
                             for (int i = 0; i < eye.Length; i++)
                             {
-                                eye[i].Play("eye3", -1, 0f);
+                                eye[i].Play("eye3");
                             }
-                            starbody.Play("body", -1, 0f);
+                            starbody.Play("body");
                         }
                         // The wayId == 10 check comes after the check for 21 and above, so only
                         // one of the two ever applies in a given frame.
                         if (wayId == 10)
                         {
-                            starbody.Play("body1", -1, 0f);
+                            starbody.Play("body1");
                         }
 
                     }

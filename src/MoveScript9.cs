@@ -57,13 +57,12 @@ public class MoveScript9 : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Past x = 5 the eyes restart every frame. Bullet-tagged instances also do so left of x =
-        // -4.
+        // Past x = 5 the eyes play eye3. Bullet-tagged instances also do so left of x = -4.
         if(transform.position.x >= 5)
         {
             for (int i = 0; i < eye.Length; i++)
             {
-                eye[i].Play("eye3", -1, 0f);
+                eye[i].Play("eye3");
             }
         }
         if (transform.tag.Equals("Bullet"))
@@ -72,7 +71,7 @@ public class MoveScript9 : MonoBehaviour
             {
                 for (int i = 0; i < eye.Length; i++)
                 {
-                    eye[i].Play("eye3", -1, 0f);
+                    eye[i].Play("eye3");
                 }
             }
         }
@@ -99,9 +98,7 @@ public class MoveScript9 : MonoBehaviour
                         {
                             itemf = false;
                             j = y;
-                            // This measures against wayId + 1, not j, so a null or missing slot
-                            // throws and is only logged.
-                            distance = Vector3.Distance(path1[wayId + 1].position, transform.position);
+                            distance = Vector3.Distance(path1[j].position, transform.position);
                             comp = true;
                         }
                     }
@@ -122,6 +119,7 @@ public class MoveScript9 : MonoBehaviour
                     else
                     {
                         transform.position = Vector3.MoveTowards(transform.position, path1[wayId].position, Time.deltaTime * speed);
+                        itemf = true;
                     }
 
                 }

@@ -356,6 +356,31 @@ public class MovingPartsTests : GameTest
 		Assert.Equal(-2.02f, walker.transform.position.y, 3);
 	}
 
+	[Theory]
+	[InlineData(typeof(MoveScript))]
+	[InlineData(typeof(MoveScript7))]
+	[InlineData(typeof(MoveScript8))]
+	[InlineData(typeof(MoveScript9))]
+	[InlineData(typeof(MoveScript10))]
+	[InlineData(typeof(MoveScript11))]
+	[InlineData(typeof(MoveScript12))]
+	public void WalkersCrossTwoEmptySlotsAndALaterGapToTheirLastWaypoint(Type type)
+	{
+		// Slots 1 and 2 are empty, then slot 5; the last waypoint lies off the line the others make.
+		Load("Level1");
+		var path = Path(0, 0, 0, 0, 0, 0, 0, -3, 0, -5, 0, 0, 4, -5);
+		path[1] = path[2] = path[5] = null;
+		var walker = Build(() =>
+		{
+			var w = (MonoBehaviour)typeof(MovingPartsTests).GetMethod(nameof(Walker), System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static)
+				.MakeGenericMethod(type).Invoke(null, new object[] { path, 0, null });
+			if (type.GetField("rot") != null) Set(w, "rot", Obj("Rot", w.transform));
+			if (w is MoveScript m) m.shot = true;
+			return w;
+		});
+		RunUntil(() => Vector3.Distance(walker.transform.position, path[6].position) <= 1f);
+	}
+
 	[Fact]
 	public void RotateEnemyAtItsPathEndPlaysTheEyeballClipOnTheEyeballAndSendsRotateEnemy1()
 	{
