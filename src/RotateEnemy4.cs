@@ -62,8 +62,9 @@ public class RotateEnemy4 : MonoBehaviour
 						
 							itemf = false;
 							j = i;
-							distance = Vector3.Distance (path1 [wayId + 1].position, transform.position);
+							distance = Vector3.Distance (path1 [j].position, transform.position);
 							comp = true;
+							break;
 						}
 					}
 				} else {

@@ -33,6 +33,7 @@ public class SecondMoveScript : MonoBehaviour
 	public GameObject pshit;
 	public GameObject childObj;
 	private int j;
+	Transform[] ways;
 	public bool phit;
 	public float tot;
 	public static SecondMoveScript mov_ins;
@@ -47,6 +48,7 @@ public class SecondMoveScript : MonoBehaviour
     // Use this for initialization
     void Start ()
 	{
+		ways = (Transform[])path1.Clone ();
 		// Integer Random.Range excludes the maximum, so the start is 1 to 12 and path1[1..12] must
 		// be assigned. w_fruit keeps this index.
 		wayId = Random.Range (1, 13);
@@ -84,7 +86,7 @@ public class SecondMoveScript : MonoBehaviour
 						if (path1 [i] != null && itemf) {
 							itemf = false;
 							j = i;
-							distance = Vector3.Distance (path1 [wayId + 1].position, transform.position);
+							distance = Vector3.Distance (path1 [j].position, transform.position);
 							comp = true;
 						}
 					}
@@ -204,6 +206,7 @@ public class SecondMoveScript : MonoBehaviour
     }
 	public void RepeatParrot()
 	{
+		ways.CopyTo (path1, 0);
 		// Start here is 1 to 10, since the maximum is excluded.
 		wayId = Random.Range (1, 11);
 		w_fruit = wayId;

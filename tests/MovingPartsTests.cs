@@ -395,6 +395,46 @@ public class MovingPartsTests : GameTest
 		Assert.Equal((0f, 0.06f), (flies[0].transform.position.x, (float)Math.Round(flies[0].transform.position.y, 4)));
 	}
 
+	[Fact]
+	public void RotateEnemiesCrossEmptySlotsToTheFirstFilledSlotAfterThemAndWalkThePathInOrder()
+	{
+		Load("Level1");
+		// Two empty slots, then a gap before 5 while 6 lies within reach of the walker arriving at 3,
+		// then an empty last slot.
+		var path = Path(0, 0, 0, 0, 0, 0, 3, 0, 0, 0, 6, 0, 2.5f, 0, 0, 0);
+		path[1] = path[2] = path[4] = path[7] = null;
+		var walkers = Build(() => new MonoBehaviour[] { Walker<RotateEnemy>(path, 0), Walker<RotateEnemy1>(path, 0),
+			Walker<RotateEnemy2>(path, 0), Walker<RotateEnemy3>(path, 0), Walker<RotateEnemy4>(path, 0) });
+		var seen = walkers.Select(w => new System.Collections.Generic.List<int> { 0 }).ToArray();
+		RunUntil(() =>
+		{
+			for (int k = 0; k < walkers.Length; k++)
+				if (seen[k].Count == 1 || seen[k].Last() != 0)
+					if (Get<int>(walkers[k], "wayId") != seen[k].Last()) seen[k].Add(Get<int>(walkers[k], "wayId"));
+			return seen.All(s => s.Count > 1 && s.Last() == 0);
+		});
+		Assert.All(seen, s => Assert.Equal(new[] { 0, 1, 2, 3, 4, 5, 6, 7, 0 }, s));
+	}
+
+	[Fact]
+	public void ParrotHeadsForTheExitAfterItsStopAndRepeatParrotFindsItsWaypointsAgain()
+	{
+		Load("Level1");
+		var path = Path(Enumerable.Range(0, 13).SelectMany(i => new float[] { i, 10 }).ToArray());
+		var parrot = Build(() =>
+		{
+			var s = Walker<SecondMoveScript>((Transform[])path.Clone(), 0);
+			s.pshit = Add<Animator>("Dropping").gameObject;
+			s.outsc = Obj("Exit", null, 0, 30).transform;
+			return s;
+		});
+		RunUntil(() => parrot.wayId == parrot.w_fruit + 1);
+		Assert.Same(parrot.outsc, parrot.path1[parrot.wayId]);
+		parrot.RepeatParrot();
+		Assert.Equal(path.Select(t => t.name), parrot.path1.Select(t => t.name));
+		Assert.Equal(path[parrot.wayId].position, parrot.pshit.transform.position);
+	}
+
 	// Job 9: pendulums, cages, knots, chains, parrots.
 
 	[Fact]
