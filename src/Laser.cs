@@ -34,7 +34,7 @@ public class Laser : MonoBehaviour
     }
     void DrawLaser()
     {
-        // Counting starts at 1, so with laserLimit 3 at most two hits are traced before the loop
+        // Counting starts at 1, so with laserLimit 3 at most three hits are traced before the loop
         // stops.
         int laserCurrentCount = 1;
         int positionCount = 1;
@@ -63,12 +63,14 @@ public class Laser : MonoBehaviour
                     laserRenderer.SetPosition(positionCount - 1, raycastHit.point);
 
                     laserPosition = raycastHit.point;
-                    // A non-Wall hit keeps its direction, so the next ray starts on that surface.
+                    // A non-Wall hit keeps its direction.
                     if (raycastHit.collider.tag.Equals("Wall"))
                     {
 
                         laserDirection = Vector3.Reflect(laserDirection, raycastHit.normal);
                     }
+                    // The next ray starts 0.01 along, off the surface just hit.
+                    laserPosition += laserDirection * 0.01f;
                 }
                 else
                 {

@@ -29,8 +29,8 @@ public class LaserReflection : MonoBehaviour
         if (stone != null)
         {
             var vectorToTarget = fixedobj.transform.position - stone.transform.position;
-            var rot = Quaternion.LookRotation(vectorToTarget);
-            transform.rotation = Quaternion.EulerRotation(0, 0, -rot.y);
+            var rot = Quaternion.LookRotation(Vector3.forward, vectorToTarget);
+            transform.rotation = rot;
             _material.mainTextureOffset = new Vector2(0, speed * Time.time);
 
         }
@@ -80,6 +80,7 @@ public class LaserReflection : MonoBehaviour
                     laserPosition = raycastHit.point;
 
                     laserDirection = Vector3.Reflect(laserDirection, raycastHit.normal);
+                    laserPosition += laserDirection * 0.01f;
                 }
                 else
                 {
@@ -130,7 +131,7 @@ public class LaserReflection : MonoBehaviour
     /// Wall and Ball layers are cast separately up to 1080 units; a Ball hit, or a zero direction,
     /// ends the path there.
     /// </summary>
-    private List<Vector2> raycastRecursive(Ray2D ray)
+    private List<Vector2> raycastRecursive(Ray2D ray, int hitCount = 0)
     {
         List<Vector2> hits = new List<Vector2>();
         // first raycast
@@ -145,7 +146,7 @@ public class LaserReflection : MonoBehaviour
             return hits;
         }
 
-        if (hit.collider != null)
+        if (hit.collider != null && hitCount < laserLimit)
         {
             // draw a red line so we can see the laser
             Debug.DrawLine(ray.origin, hit.point, Color.red);
@@ -162,7 +163,7 @@ public class LaserReflection : MonoBehaviour
             // wall again.
             Debug.DrawRay(hit.point + direction.normalized, direction * 800, Color.blue);
             // call another raycast, with a slightly modified origin.
-            hits.AddRange(raycastRecursive(new Ray2D(hit.point + direction.normalized, direction)));
+            hits.AddRange(raycastRecursive(new Ray2D(hit.point + direction.normalized, direction), hitCount + 1));
         }
         // in case we don't hit something, we just return with a empty array
         return hits;

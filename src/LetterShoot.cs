@@ -191,14 +191,14 @@ public class LetterShoot : MonoBehaviour
 		beeStone.Normalize ();
 		Quaternion q1 = Quaternion.LookRotation (beeStone);
 		stone.transform.rotation = Quaternion.Slerp (stone.transform.rotation, q1, Time.deltaTime * 5.5f);
-		stone.transform.rotation = Quaternion.EulerRotation (0, 0, -q1.y);
+		stone.transform.rotation = Quaternion.LookRotation (Vector3.forward, beeStone);
 
 		// Close to the centre (x between -0.5 and 0.5) the tilt is eased from upright.
 		if(stone.transform.position.x >= -0.5f)
 		{
 			if (stone.transform.position.x <= 0.5f)
 			{
-				stone.transform.rotation = Quaternion.Slerp (Quaternion.EulerRotation (0, 0, 0), Quaternion.EulerRotation (0, 0, -q1.y), Time.deltaTime * 10.5f);
+				stone.transform.rotation = Quaternion.Slerp (Quaternion.EulerRotation (0, 0, 0), Quaternion.LookRotation (Vector3.forward, beeStone), Time.deltaTime * 10.5f);
 			}
 		}			
 

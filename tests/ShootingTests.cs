@@ -31,6 +31,7 @@ public class ShootingTests : GameTest
 		// Pointer 5 units down-left of the catapult: the bee is held 3 units out on that ray.
 		GameObject bee = Drag(Catapult + new Vector3(-4, -3, 0));
 		Near(Catapult + new Vector3(-2.4f, -1.8f, 0), bee.transform.position);
+		Near(new Vector3(0.8f, 0.6f, 0), bee.transform.up);
 		Assert.Equal(1, StoreAndRetrieve.turn);
 		Near(bee.transform.position, shoot.leftline.GetPosition(1));
 		Near(bee.transform.position, shoot.rightline.GetPosition(1));
@@ -87,7 +88,7 @@ public class ShootingTests : GameTest
 	}
 
 	[Fact]
-	public void TheLaserBouncesOffAWallTaggedBox()
+	public void TheLaserBouncesBetweenTwoWallTaggedBoxesUpToThreeHits()
 	{
 		Laser laser = null;
 		Engine.Build(() =>
@@ -98,19 +99,24 @@ public class ShootingTests : GameTest
 			laser.transform.rotation = Quaternion.Euler(0, 0, -45);
 			laser.bee = bee;
 			laser.laserDist = 10;
-			var wall = Scenes.Obj("Wall", null, 6.5f, 0);
-			wall.tag = "Wall";
-			wall.AddComponent<BoxCollider2D>().size = new Vector2(1, 20);
+			foreach (float x in new[] { 6.5f, -0.5f })
+			{
+				var wall = Scenes.Obj("Wall", null, x, 0);
+				wall.tag = "Wall";
+				wall.AddComponent<BoxCollider2D>().size = new Vector2(1, 40);
+			}
 		});
 		Engine.Frame();
 
-		// Up and right at 45° from (1, 2) onto the wall's face x = 6, then reflected up and left.
+		// Up and right at 45° from (1, 2) onto the faces x = 6 and x = 0 in turn: (6, 7), (0, 13), (6, 19),
+		// each hit 0.01 short of it and twice; the third hit ends the line.
 		var line = laser.GetComponent<LineRenderer>();
 		float h = System.MathF.Sqrt(0.5f);
-		var hit = new Vector3(6, 7, 0);
-		var expected = new[] { new Vector3(1, 2, 0), hit - new Vector3(h, h, 0) * 0.01f, hit, hit, hit + new Vector3(-h, h, 0) * 10 };
-		Assert.Equal(expected.Length, line.positionCount);
-		for (int i = 0; i < expected.Length; i++) Near(expected[i], line.GetPosition(i));
+		var expected = new List<Vector3> { new Vector3(1, 2, 0) };
+		foreach (var (hit, dx) in new[] { (new Vector3(6, 7, 0), h), (new Vector3(0, 13, 0), -h), (new Vector3(6, 19, 0), h) })
+			expected.AddRange(new[] { hit - new Vector3(dx, h, 0) * 0.01f, hit, hit });
+		Assert.Equal(expected.Count, line.positionCount);
+		for (int i = 0; i < expected.Count; i++) Near(expected[i], line.GetPosition(i));
 	}
 
 	/// <summary>Level1 with the aiming guide at the catapult, turned by the bee on the bow; on the Wall
@@ -147,21 +153,21 @@ public class ShootingTests : GameTest
 	static List<GameObject> Segments(LaserReflection guide) =>
 		guide.linePivot.Cast<Transform>().Select(t => t.gameObject).Where(g => g.activeSelf).ToList();
 
-	[Fact]
-	public void WhileDraggingTheGuideLaysASegmentPerLegBetweenWallsAndHidesOnRelease()
+	/// <summary>The guide points from the bee to the catapult and findOppositePoint turns the ray back in x
+	/// only, for laserLimit's three Wall hits at x = 5, -5, 5 (y given from the catapult): held straight
+	/// left it aims sideways between the walls; held down-left on (-0.8, -0.6) it aims up-right.</summary>
+	[Theory]
+	[InlineData(-5, 0, 0, 0, 0)]
+	[InlineData(-4, -3, 3.75f, 11.25f, 18.75f)]
+	public void WhileDraggingTheGuideLaysASegmentPerLegBetweenWallsAndHidesOnRelease(float px, float py, float y1, float y2, float y3)
 	{
 		var guide = Guide();
-		GameObject bee = Drag(Catapult + new Vector3(-5, 0, 0));
+		GameObject bee = Drag(Catapult + new Vector3(px, py, 0));
 
-		// The bee held 3 units straight left: LookRotation(catapult - bee).y is sin 45°, and the gun
-		// turns by minus that many radians about z. findOppositePoint turns the ray back in x only.
-		float a = System.MathF.Sqrt(0.5f), s = System.MathF.Sin(a), c = System.MathF.Cos(a);
-		var hit1 = Catapult + new Vector3(5, 5 * c / s, 0);
-		var hit2 = hit1 + new Vector3(-10, 10 * c / s, 0);
-		var points = new[] { Catapult, hit1, hit2 };
+		var points = new[] { Catapult, Catapult + new Vector3(5, y1, 0), Catapult + new Vector3(-5, y2, 0), Catapult + new Vector3(5, y3, 0) };
 		var segments = Segments(guide);
-		Assert.Equal(2, segments.Count);
-		for (int i = 0; i < 2; i++)
+		Assert.Equal(3, segments.Count);
+		for (int i = 0; i < 3; i++)
 		{
 			Assert.Same(guide.linePivot, segments[i].transform.parent);
 			Assert.Equal((points[i + 1] - points[i]).magnitude, segments[i].GetComponent<RectTransform>().sizeDelta.y, 3);

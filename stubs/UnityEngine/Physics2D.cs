@@ -129,8 +129,9 @@ namespace UnityEngine
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = float.PositiveInfinity) =>
             Raycast(origin, direction, distance, ~(1 << 2));
 
-        /// <summary>The nearest active box collider on the mask's layers that the ray enters; a ray that
-        /// starts inside or on a box does not hit that box.</summary>
+        /// <summary>The nearest active box collider on the mask's layers that the ray enters; as with Unity's
+        /// default queriesStartInColliders, a ray that starts inside or on a box hits it at distance 0, the
+        /// normal against the ray.</summary>
         public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance, int layerMask)
         {
             var best = new RaycastHit2D { distance = float.PositiveInfinity };
@@ -171,7 +172,10 @@ namespace UnityEngine
                 }
                 tExit = Math.Min(tExit, far);
             }
-            return tEnter > 1e-4f && tEnter <= tExit;
+            if (tEnter > 1e-4f) return tEnter <= tExit;
+            tEnter = 0;
+            normal = -d;
+            return tExit >= -1e-4f;
         }
     }
 
