@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using Xunit;
 using static Scenes;
 
-/// <summary>Jobs 7 (round timer and power bee), 8 (walkers, with the mends of issue 9) and 9
-/// (pendulums, cages, knots, chains, parrots).</summary>
+/// <summary>The round timer and power bee, the walkers, and the pendulums, cages, knots, chains and
+/// parrots.</summary>
 public class MovingPartsTests : GameTest
 {
 	static TimerControl Timer => TimerControl.Instance;
@@ -67,7 +67,7 @@ public class MovingPartsTests : GameTest
 			Set(pendulum, field, value);
 	}
 
-	// Job 7: round timer and power bee.
+	// Round timer and power bee.
 
 	[Fact]
 	public void TimeTextShowsTheRoundedTimeLeft()
@@ -215,7 +215,7 @@ public class MovingPartsTests : GameTest
 		Assert.Same(next.parentGameObject, next.nextrope[0].parent);
 	}
 
-	// Job 8: walkers.
+	// Walkers.
 
 	[Fact]
 	public void WalkerCrossesTheEmptySlotAndBitesToEndTheLevel()
@@ -460,7 +460,7 @@ public class MovingPartsTests : GameTest
 		Assert.Equal(path[parrot.wayId].position, parrot.pshit.transform.position);
 	}
 
-	// Job 9: pendulums, cages, knots, chains, parrots.
+	// Pendulums, cages, knots, chains, parrots.
 
 	[Fact]
 	public void CageLockHitsDownToZeroReleaseThePendulumCage()

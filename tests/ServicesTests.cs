@@ -25,7 +25,7 @@ public class ServicesTests : GameTest
 	static Vector3 Walker => Object.FindObjectOfType<MoveScript>().transform.position;
 	static string[] Requests => PlayGamesPlatform.Instance.requests.ToArray();
 
-	// Job 11: the shop.
+	// The shop.
 
 	[Fact]
 	public void ABuyButtonAsksTheStoreAndAnUnpaidBuyGivesNothing()
@@ -64,7 +64,7 @@ public class ServicesTests : GameTest
 		Assert.False(StoreAndRetrieve.stopani);
 	}
 
-	// Job 13: Play Games.
+	// Play Games.
 
 	[Fact]
 	public void SignInIsAskedOneSecondAfterWaking()
@@ -107,7 +107,7 @@ public class ServicesTests : GameTest
 		Assert.Equal(new[] { "score:LEADERBOARD_ID:120", "leaderboardUI", "leaderboardUI", "achievementsUI" }, Requests);
 	}
 
-	// Job 17: the animation stop.
+	// The animation stop.
 
 	[Fact]
 	public void PauseAnimCountsFiveSecondsDownWithTheAnimationsStopped()
