@@ -115,20 +115,17 @@ public class DetectTrigger : MonoBehaviour
             {
                 // The first three leaf hits each move a different ball effect to the hit point:
                 // balleffect, then balleffect1, then balleffect2.
-                Vector3 h = other.gameObject.transform.position;
-                ScoreUpdate.Instance.balleffect.transform.position = h;
+                ScoreUpdate.Instance.balleffect.transform.position = other.gameObject.transform.position;
                 ScoreUpdate.Instance.balle = true;
             }
             else if (a == 2)
             {
-                Vector3 h = other.gameObject.transform.position;
-                ScoreUpdate.Instance.balleffect1.transform.position = h;
+                ScoreUpdate.Instance.balleffect1.transform.position = other.gameObject.transform.position;
                 ScoreUpdate.Instance.balle = true;
             }
             else if (a == 3)
             {
-                Vector3 h = other.gameObject.transform.position;
-                ScoreUpdate.Instance.balleffect2.transform.position = h;
+                ScoreUpdate.Instance.balleffect2.transform.position = other.gameObject.transform.position;
                 ScoreUpdate.Instance.balle = true;
 
             }
