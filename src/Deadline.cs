@@ -26,7 +26,7 @@ public class Deadline : MonoBehaviour
     public void OnCollisionEnter2D(Collision2D other)
     {
         // Matching is by layer name, so colliders must be on a layer named exactly Ball.
-        if (LayerMask.LayerToName(other.gameObject.layer).Equals("Ball"))
+        if (LayerMask.LayerToName(other.gameObject.layer).Equals(Common.LAYER_BALL))
         {
             // InitLine must run before the first Ball contact. Reset undoes the kinematic switch.
             _gameManager.OnGameover();
