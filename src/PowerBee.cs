@@ -7,7 +7,7 @@ public class PowerBee : MonoBehaviour
     public GameObject normalBow;
     public bool getpower;
     public GameObject[] ropes;
-    int a;
+    int splashCount;
     public static PowerBee pow;
     public static PowerBee Instance
     {
@@ -22,7 +22,7 @@ public class PowerBee : MonoBehaviour
     void Start()
     {
         getpower = false;
-        a = 0;
+        splashCount = 0;
     }
     void Update()
     {
@@ -42,10 +42,10 @@ public class PowerBee : MonoBehaviour
     }
     public void splash()
     {
-        if (a == 0)
+        if (splashCount == 0)
         {
             StartCoroutine(TotalSplash());
-            a++;
+            splashCount++;
         }
     }
     IEnumerator TotalSplash()
