@@ -190,11 +190,11 @@ public class ScoreUpdate : MonoBehaviour {
 
 		if (one == 2) {
 			
-			int temp = score * 5;
+			int points = score * 5;
 
-			Debug.Log ("ScoreBee:" + temp + "Cur:" + bee_current + "Score:" + score);
+			Debug.Log ("ScoreBee:" + points + "Cur:" + bee_current + "Score:" + score);
 
-			StoreAndRetrieve.bee_cur_score = StoreAndRetrieve.bee_cur_score + temp;
+			StoreAndRetrieve.bee_cur_score = StoreAndRetrieve.bee_cur_score + points;
 
 			bee_current_score.text = StoreAndRetrieve.bee_cur_score.ToString ();
 
