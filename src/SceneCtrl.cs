@@ -107,24 +107,24 @@ public class SceneCtrl : MonoBehaviour
 		star2.Play("staranim2");
 	}
 
-	public void CallStarAnim(int a)
+	public void CallStarAnim(int starCount)
 	{
         // The latest count for the active scene replaces any earlier one, even a higher one.
         if (!StoreAndRetrieve.StarCount.ContainsKey(SceneManager.GetActiveScene().name))
 		{
-			StoreAndRetrieve.StarCount.Add(SceneManager.GetActiveScene().name, a);
+			StoreAndRetrieve.StarCount.Add(SceneManager.GetActiveScene().name, starCount);
 		}
         else
         {
-			StoreAndRetrieve.StarCount[SceneManager.GetActiveScene().name] = a;
+			StoreAndRetrieve.StarCount[SceneManager.GetActiveScene().name] = starCount;
 		}
         foreach (KeyValuePair<string, int> entry in StoreAndRetrieve.StarCount)
         {
 			Debug.Log("SC:"+string.Format("Key = {0}, Value = {1}", entry.Key, entry.Value));
-			StoreAndRetrieve.star[StoreAndRetrieve.TotalLevel] = a;
+			StoreAndRetrieve.star[StoreAndRetrieve.TotalLevel] = starCount;
 		}
         // Counts other than 1 to 3 start no animation.
-        switch (a)
+        switch (starCount)
         {
 			case 3:
 				StartCoroutine(StarAnim3());
