@@ -59,7 +59,7 @@ public class MoveScript10 : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        string m = SceneManager.GetActiveScene().name;
+        string sceneName = SceneManager.GetActiveScene().name;
         StoreAndRetrieve.zom = true;
         en_bit = true;
         comp = true;
