@@ -12,7 +12,7 @@ public class Level13Anim2 : MonoBehaviour {
     public static bool sounded = false;
     float len, tot;
     AnimatorClipInfo[] inf;
-    bool i;
+    bool counting;
     public AudioSource par_audio;
     public static bool sound;
 
@@ -21,7 +21,7 @@ public class Level13Anim2 : MonoBehaviour {
     /// </summary>
     void Start () {
         s = SceneManager.GetActiveScene().name;
-        i = false;
+        counting = false;
         MoveAnim();
         sounded = false;
         sound = true;
@@ -29,12 +29,12 @@ public class Level13Anim2 : MonoBehaviour {
 
     // Update is called once per frame
     void Update () {
-        if (i)
+        if (counting)
         {
             tot = tot + Time.deltaTime;
             if (StoreAndRetrieve.stopani && tot >= len)
             {
-                i = false;
+                counting = false;
                 tot = 0;
                 MoveAnim();
             }
@@ -47,7 +47,7 @@ public class Level13Anim2 : MonoBehaviour {
     }
 
     /// <summary>
-    /// After 1.25 s this switches ani_obj[1] to help and starts the timing. i stays false during
+    /// After 1.25 s this switches ani_obj[1] to help and starts the timing. counting stays false during
     /// the wait, so Update can't restart the loop early.
     /// </summary>
     IEnumerator HelpMe ()
@@ -59,7 +59,7 @@ public class Level13Anim2 : MonoBehaviour {
             Debug.Log("AudioParot");
         }
         yield return new WaitForSeconds(1.25f);
-        i = true;
+        counting = true;
         ani_obj[1].Play("help", -1, 0f);
         if (gameObject.name != "parrot_par_1")
         {
