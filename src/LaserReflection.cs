@@ -135,8 +135,8 @@ public class LaserReflection : MonoBehaviour
     {
         List<Vector2> hits = new List<Vector2>();
         // first raycast
-        RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction, 1080, 1 << LayerMask.NameToLayer("Wall"));
-        RaycastHit2D raycastHitBall = Physics2D.Raycast(ray.origin, ray.direction, 1080, 1 << LayerMask.NameToLayer("Ball"));
+        RaycastHit2D hit = Physics2D.Raycast(ray.origin, ray.direction, 1080, 1 << LayerMask.NameToLayer(Common.LAYER_WALL));
+        RaycastHit2D raycastHitBall = Physics2D.Raycast(ray.origin, ray.direction, 1080, 1 << LayerMask.NameToLayer(Common.LAYER_BALL));
         if (raycastHitBall.collider != null || ray.direction.Equals(Vector2.zero))
         {
             // draw a red line so we can see the laser
