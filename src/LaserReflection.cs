@@ -169,7 +169,7 @@ public class LaserReflection : MonoBehaviour
         return hits;
     }
     /// <summary>
-    /// Mirrors p across the horizontal line through pline, keeping pline.y and flipping x. Example:
+    /// Mirrors p across the horizontal line through pline: x stays and y is reflected. Example:
     /// p (2,0), pline (5,4) gives line (2,4) and result (2,8), so only the vertical part reverses.
     /// </summary>
     private Vector2 findOppositePoint(Vector2 p, Vector2 pline)

@@ -50,7 +50,7 @@ public class SecondPendulum : MonoBehaviour
 				// Counts seconds only while cageHit is set. From 1.5 s, with det set, the cage
 				// moves to c_tobj at 40 units per second and turns to 90 degrees.
 				_startTime = _startTime + Time.deltaTime;
-				UnityEngine.Debug.Log ("rope:" + rope_c+string.Empty+det);
+				UnityEngine.Debug.Log ("rope:" + rope_c+det);
 				if (_startTime >= 1.5f&&det) {
 					UnityEngine.Debug.Log ("rope:" + rope_c);
 					if (rope_c) {

@@ -41,7 +41,7 @@ public class Test : MonoBehaviour
 	{
 		// The cut index needs a link on both sides, so it must be 1 to Count-2.
 		if (right) {
-			UnityEngine.Debug.Log ("ID:"+r+ string.Empty+chainset [r].name);
+			UnityEngine.Debug.Log ("ID:"+r+chainset [r].name);
 			chainset [r].SetActive (false);
 			// right sets absolute angles, while left and center add -20 and +20 to the current
 			// ones.
@@ -50,7 +50,7 @@ public class Test : MonoBehaviour
 			right = false;
 		}
 		if (left) {
-			UnityEngine.Debug.Log ("ID:"+l+ string.Empty+chainset [l].name);
+			UnityEngine.Debug.Log ("ID:"+l+chainset [l].name);
 			// left uses StoreAndRetrieve.w_id, not l. center copies c into w_id first.
 			chainset [StoreAndRetrieve.w_id].SetActive (false);
 			chainset [StoreAndRetrieve.w_id + 1].transform.rotation = Quaternion.Euler (0, 0, chainset [StoreAndRetrieve.w_id + 1].transform.rotation.eulerAngles.z - 20);
